@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GUI : MonoBehaviour {
+public class GUIScript : MonoBehaviour {
 
 	public PlayerController playerController;
 	public GravitySphereController gravitySphereController;
