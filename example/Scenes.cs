@@ -78,14 +78,13 @@ public static class Scenes
         sprite.AddComponent<SpriteRenderer>().isVisible = true;
         sprite.AddComponent<CameraTransparency>();
 
-        GameObject follower = Make("particleFollower", "Untagged", null, new Vector3(0, 0, 0));
-        follower.AddComponent<PositionObjectScript>().follow = playerObject;
-        GameObject superObject = Make("particleHolder", "Untagged", null, new Vector3(0, 0, 0));
-        superObject.AddComponent<SuperObjectScript>().positionObject = follower;
         particles = Make("particles", "Untagged", null, new Vector3(0, 0, 0));
+        GameObject follower = Make("particlesPosition", "Untagged", particles, new Vector3(0, 0, 0));
+        follower.AddComponent<PositionObjectScript>().follow = playerObject;
+        particles.AddComponent<SuperObjectScript>().positionObject = follower;
         ParticleGravityScript particleGravity = particles.AddComponent<ParticleGravityScript>();
         particleGravity.gravitySphere = sphereObject;
-        particleGravity.superObject = superObject;
+        particleGravity.superObject = particles;
 
         enabledObject = Make("enabled", "Untagged", null, new Vector3(0, 0, 0));
         enabledObject.AddComponent<EnabledScript>();

@@ -289,7 +289,7 @@ public class JobTests : SceneTest
     public void ParticleHolderTakesTheRotationOfTheGravity()
     {
         StartLevel(10);
-        Transform holder = Scenes.particles.GetComponent<ParticleGravityScript>().superObject.transform;
+        Transform holder = Scenes.particles.transform;
         Input.axes["VerticalGravity"] = 1;
         Frames(1);
         Assert.Equal(new Quaternion(0, 90, 0, 0), holder.rotation);
@@ -305,8 +305,7 @@ public class JobTests : SceneTest
         StartLevel(0);
         player.transform.position = new Vector3(3, 4, 0);
         Frames(1);
-        GameObject holder = Scenes.particles.GetComponent<ParticleGravityScript>().superObject;
-        Assert.Equal(player.transform.position, holder.GetComponent<SuperObjectScript>().positionObject.transform.position);
+        Assert.Equal(player.transform.position, Scenes.particles.GetComponent<SuperObjectScript>().positionObject.transform.position);
     }
 
     [Fact]
