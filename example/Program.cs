@@ -26,6 +26,7 @@ public static class Program
             Input.axes["VerticalGravity"] = frame == 125 ? 1 : 0;
             Input.axes["HorizontalGravity"] = frame == 150 ? -1 : 0;
             Run(1);
+            Scenes.sprite.GetComponent<SpriteRenderer>().isVisible = true;
             if (frame % 50 == 0) Print();
             if (frame == 101) Scenes.player.feetCollider.gameObject.SendMessage("OnTriggerExit", Scenes.ground.GetComponent<Collider>());
             if (frame < 100 || frame > 125) Scenes.player.feetCollider.gameObject.SendMessage("OnTriggerStay", Scenes.ground.GetComponent<Collider>());
@@ -57,10 +58,10 @@ public static class Program
         PlayerController player = Scenes.player;
         EnemyController enemy = Scenes.enemy.GetComponent<EnemyController>();
         Vector3 position = player.transform.position, velocity = player.rigidbody.velocity;
-        Console.WriteLine(string.Format("t={0}s player ({1}, {2}) velocity ({3}, {4}) facing {5} Health {6} | gravity {7} destability {8:0.0} | HUD bars {9:0.0} px, {10:0.0} px paused {11} | enemy {12} velocity {13} Health {14:0.0}",
+        Console.WriteLine(string.Format("t={0}s player ({1}, {2}) velocity ({3}, {4}) facing {5} Health {6} | gravity {7} destability {8:0.0} | HUD bars {9:0.0} px, {10:0.0} px paused {11} | enemy {12} velocity {13} Health {14:0.0} | sprite alpha {15:0.00}",
             frame / 50, position.x, position.y, velocity.x, velocity.y, player.transform.localScale.x > 0 ? "right" : "left", player.Health,
             Scenes.sphere.gravityDirection, Scenes.sphere.destabilityRatio,
             GUI.drawn[Scenes.hud.pixelBarGreen].width, GUI.drawn[Scenes.hud.pixelBarRed].width, Time.timeScale == 0,
-            enemy.enemyState, Scenes.enemy.GetComponent<Rigidbody>().velocity.x, enemy.Health));
+            enemy.enemyState, Scenes.enemy.GetComponent<Rigidbody>().velocity.x, enemy.Health, Scenes.sprite.GetComponent<SpriteRenderer>().color.a));
     }
 }

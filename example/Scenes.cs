@@ -75,13 +75,12 @@ public static class Scenes
         platform = Make("platform", "canJumpOn", null, new Vector3(-10, 20, 0));
         platform.AddComponent<PlatformScript>();
         sprite = Make("sprite", "Untagged", null, new Vector3(0, 0, 2));
-        sprite.AddComponent<SpriteRenderer>().isVisible = true;
+        sprite.AddComponent<SpriteRenderer>();
         sprite.AddComponent<CameraTransparency>();
 
         particles = Make("particles", "Untagged", null, new Vector3(0, 0, 0));
-        GameObject follower = Make("particlesPosition", "Untagged", particles, new Vector3(0, 0, 0));
-        follower.AddComponent<PositionObjectScript>().follow = playerObject;
-        particles.AddComponent<SuperObjectScript>().positionObject = follower;
+        particles.AddComponent<PositionObjectScript>().follow = playerObject;
+        particles.AddComponent<SuperObjectScript>().positionObject = Make("particlesEmitter", "Untagged", particles, new Vector3(0, 4, 0));
         ParticleGravityScript particleGravity = particles.AddComponent<ParticleGravityScript>();
         particleGravity.gravitySphere = sphereObject;
         particleGravity.superObject = particles;

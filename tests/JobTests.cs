@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -276,13 +277,18 @@ public class JobTests : SceneTest
     [Fact]
     public void SpriteFadesWhileVisibleAndIsOpaqueWhileNot()
     {
-        StartLevel(10);
+        StartLevel(1);
         SpriteRenderer sprite = Scenes.sprite.GetComponent<SpriteRenderer>();
         Assert.Equal(10, sprite.sortingOrder);
-        Assert.InRange(sprite.color.a, 0.3f, 0.999f);
+        sprite.isVisible = true;
+        Frames(20);
+        Assert.InRange(sprite.color.a, 0.85f, 0.95f);
         sprite.isVisible = false;
-        Frames(200);
+        Frames(1);
         Assert.Equal(1, sprite.color.a);
+        sprite.isVisible = true;
+        Frames(150);
+        Assert.InRange(sprite.color.a, 0.3f, 0.31f);
     }
 
     [Fact]
@@ -290,13 +296,21 @@ public class JobTests : SceneTest
     {
         StartLevel(10);
         Transform holder = Scenes.particles.transform;
+        Transform emitter = Scenes.particles.GetComponent<SuperObjectScript>().positionObject.transform;
         Input.axes["VerticalGravity"] = 1;
         Frames(1);
-        Assert.Equal(new Quaternion(0, 90, 0, 0), holder.rotation);
+        Assert.Equal(new[] { 0, 0.7071f, 0, 0.7071f }, Rounded(holder.rotation));
+        Assert.Equal(new Vector3(0, 0, 0), emitter.position);
         Input.axes["VerticalGravity"] = 0;
         Input.axes["HorizontalGravity"] = -1;
         Frames(20);
-        Assert.Equal(new Quaternion(90, -90, 0, 0), holder.rotation);
+        Assert.Equal(new[] { 0.5f, -0.5f, 0.5f, 0.5f }, Rounded(holder.rotation));
+        Assert.Equal(new Vector3(3, 2, 0), emitter.position);
+    }
+
+    private static float[] Rounded(Quaternion rotation)
+    {
+        return new[] { rotation.x, rotation.y, rotation.z, rotation.w }.Select(f => (float)System.Math.Round(f, 4)).ToArray();
     }
 
     [Fact]
@@ -305,7 +319,7 @@ public class JobTests : SceneTest
         StartLevel(0);
         player.transform.position = new Vector3(3, 4, 0);
         Frames(1);
-        Assert.Equal(player.transform.position, Scenes.particles.GetComponent<SuperObjectScript>().positionObject.transform.position);
+        Assert.Equal(player.transform.position, Scenes.particles.transform.position);
     }
 
     [Fact]

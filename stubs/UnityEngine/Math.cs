@@ -25,6 +25,16 @@ namespace UnityEngine
         {
             this.x = x; this.y = y; this.z = z; this.w = w;
         }
+
+        // turns z degrees about z, then x about x, then y about y
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            float half = System.MathF.PI / 360;
+            float cx = System.MathF.Cos(x * half), sx = System.MathF.Sin(x * half);
+            float cy = System.MathF.Cos(y * half), sy = System.MathF.Sin(y * half);
+            float cz = System.MathF.Cos(z * half), sz = System.MathF.Sin(z * half);
+            return new Quaternion(cy * sx * cz + cx * sy * sz, cx * sy * cz - cy * sx * sz, cx * cy * sz - sx * sy * cz, cx * cy * cz + sx * sy * sz);
+        }
     }
 
     public struct Color

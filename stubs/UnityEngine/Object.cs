@@ -54,13 +54,18 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal static List<(MonoBehaviour owner, IEnumerator routine, int frame)> coroutines = new List<(MonoBehaviour, IEnumerator, int)>();
+        internal static List<(MonoBehaviour owner, IEnumerator routine, int frame, string name)> coroutines = new List<(MonoBehaviour, IEnumerator, int, string)>();
         internal bool started;
 
         public void StartCoroutine(string methodName)
         {
             IEnumerator routine = (IEnumerator)Call(methodName, null);
-            if (routine.MoveNext()) coroutines.Add((this, routine, Time.frameCount));
+            if (routine.MoveNext()) coroutines.Add((this, routine, Time.frameCount, methodName));
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            coroutines.RemoveAll(coroutine => coroutine.owner == this && coroutine.name == methodName);
         }
 
         internal object Call(string methodName, object value)

@@ -23,14 +23,17 @@ public class CameraTransparency : MonoBehaviour {
 	void Update () {
         if (renderer.isVisible )
         {
-            StartCoroutine("Fade");
+            if (!lastState)
+                StartCoroutine("Fade");
         }
         else
         {
+            StopCoroutine("Fade");
             Color opaque = GetComponent<SpriteRenderer>().color;
             opaque.a = 1;
             GetComponent<SpriteRenderer>().color = opaque;
         }
+        lastState = renderer.isVisible;
 	}
 
     IEnumerator Fade()

@@ -25,7 +25,8 @@ public class ParticleGravityScript : MonoBehaviour {
         {
             Vector3 position = superObjectScript.positionObject.transform.position;
             position.y = 0;
-            Quaternion quaternion = new Quaternion(0, 90, 0, 0);
+            Quaternion quaternion = Quaternion.Euler(0, 90, 0);
+            superObjectScript.positionObject.transform.position = position;
             superObject.transform.rotation = quaternion;
 
             prevGravityDirection = GravitySphereController.GravityDirection.UP;
@@ -34,7 +35,8 @@ public class ParticleGravityScript : MonoBehaviour {
         {
             Vector3 position = superObjectScript.positionObject.transform.position;
             position.y = 4;
-            Quaternion quaternion = new Quaternion(0, 0, 120, 0);
+            Quaternion quaternion = Quaternion.Euler(0, 0, 120);
+            superObjectScript.positionObject.transform.position = position;
             superObject.transform.rotation = quaternion;
 
             prevGravityDirection = GravitySphereController.GravityDirection.DOWN;
@@ -44,7 +46,8 @@ public class ParticleGravityScript : MonoBehaviour {
             Vector3 position = superObjectScript.positionObject.transform.position;
             position.x = 3;
             position.y = 2;
-            Quaternion quaternion = new Quaternion(90, -90, 0, 0);
+            Quaternion quaternion = Quaternion.Euler(90, -90, 0);
+            superObjectScript.positionObject.transform.position = position;
             superObject.transform.rotation = quaternion;
 
             prevGravityDirection = GravitySphereController.GravityDirection.LEFT;
@@ -54,7 +57,8 @@ public class ParticleGravityScript : MonoBehaviour {
             Vector3 position = superObjectScript.positionObject.transform.position;
             position.x = -3;
             position.y = 2;
-            Quaternion quaternion = new Quaternion(90, 90, 0, 0);
+            Quaternion quaternion = Quaternion.Euler(90, 90, 0);
+            superObjectScript.positionObject.transform.position = position;
             superObject.transform.rotation = quaternion;
 
             prevGravityDirection = GravitySphereController.GravityDirection.RIGHT;
