@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test for each job of jobs.md, in its order.
+// One test for each job of the game.
 public class JobTests : SceneTest
 {
     [Fact]

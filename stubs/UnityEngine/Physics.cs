@@ -58,8 +58,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-
         // the nearest collider box (position +- half the scale) the ray meets, leaving out one that holds its origin
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {

@@ -11,9 +11,6 @@ public class Bounds : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-
-        Transform transform = GetComponent<Transform>();
-
         transform.Rotate(new Vector3(0, 0, rotateSpeed));
 	}
 }

@@ -45,11 +45,10 @@ public class EnemyController : MonoBehaviour {
         if (isAlive)
         {
             Vector3 direction = new Vector3(0, 0, 0);
-            Vector3 wallDetectorPos = transform.position;
 
 
-            if (isFacingLeft) { direction.x = -1.0f; wallDetectorPos.x -= -0.6f; }
-            else { direction.x = 1.0f; wallDetectorPos.x -= 0.6f; }
+            if (isFacingLeft) { direction.x = -1.0f; }
+            else { direction.x = 1.0f; }
 
             /**
              * sprawdzanie, czy w zasiegu wzroku jest gracz

@@ -103,8 +103,7 @@ public class GravitySphereController : MonoBehaviour {
             {
                 if (other.rigidbody != null)
                 {
-                    Vector3 temp = gravityForceVector / reductionOnEnemies;
-                    other.rigidbody.AddForce(temp);
+                    other.rigidbody.AddForce(gravityForceVector / reductionOnEnemies);
                 }
             }
         }
@@ -155,9 +154,7 @@ public class GravitySphereController : MonoBehaviour {
         deltaTimePassed += Time.deltaTime;
         if (deltaTimePassed > deltaRandomGravityChange)
         {
-            float temp = Random.Range(0f, 100f);
-
-            if (temp <= destabilityRatio * miltiplier) 
+            if (Random.Range(0f, 100f) <= destabilityRatio * miltiplier) 
                 RandomGrav();
             deltaTimePassed = 0;
         }

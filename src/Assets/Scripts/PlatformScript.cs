@@ -11,7 +11,6 @@ public class PlatformScript : MonoBehaviour {
 	public float maxHeight = 15;
 	void FixedUpdate()
 	{
-		Vector3 gravity = -1 * Physics.gravity;
 				if(transform.position.y >= maxHeight)
 				{
 						Vector3 pos = transform.position;

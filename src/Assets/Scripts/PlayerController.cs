@@ -69,8 +69,6 @@ public class PlayerController : MonoBehaviour {
 			GetComponent<Rigidbody>().velocity = velocityVector;
  			
 		
-			Rigidbody rigidbody = GetComponent<Rigidbody>();
-		
 			if(rigidbody.velocity.x > 0.1f) {
 				if(!isFacingRight) {
 					Flip ();
